@@ -1,0 +1,16 @@
+namespace GooglePlayGames.BasicApi
+{
+    /// <summary>
+    /// Only Valid is positive. Every failure is negative.
+    /// </summary>
+    public enum UIStatus
+    {
+        Valid = 1,
+        InternalError = -2,
+        NotAuthorized = -3,
+        VersionUpdateRequired = -4,
+        Timeout = -5,
+        UserClosedUI = -6,
+        UiBusy = -12
+    }
+}
