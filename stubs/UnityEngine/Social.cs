@@ -1,0 +1,43 @@
+// Stand-in for Unity's Social API: every call goes to Social.Active; with none active, calls fail and do nothing.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms {
+
+	public interface ILocalUser {
+		bool authenticated { get; }
+	}
+
+	public interface ISocialPlatform {
+		ILocalUser localUser { get; }
+		void ReportProgress(string achievementID, double progress, Action<bool> callback);
+		void ReportScore(long score, string board, Action<bool> callback);
+		void ShowAchievementsUI();
+		void ShowLeaderboardUI();
+	}
+}
+
+namespace UnityEngine {
+
+	public static class Social {
+		public static ISocialPlatform Active { get; set; }
+		public static ILocalUser localUser { get { return Active.localUser; } }
+
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) {
+			if (Active == null)
+				callback(false);
+			else
+				Active.ReportProgress(achievementID, progress, callback);
+		}
+
+		public static void ReportScore(long score, string board, Action<bool> callback) {
+			if (Active == null)
+				callback(false);
+			else
+				Active.ReportScore(score, board, callback);
+		}
+
+		public static void ShowAchievementsUI() { Active?.ShowAchievementsUI(); }
+		public static void ShowLeaderboardUI() { Active?.ShowLeaderboardUI(); }
+	}
+}
