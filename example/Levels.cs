@@ -38,7 +38,7 @@ public static class Levels {
 		CItemStore pistol = Item(store, "item_pistol", "Pistola", "Dispara de uno en uno", 100, Projectile(prefabs, "bullet", "Bullet", 0.1f));
 		pistol.speed = 0.1f; pistol.damage = 1; pistol.capacity = 6; pistol.ammotion = 12;
 		CItemStore shotgun = Item(store, "item_shotgun", "Escopeta", "Dispara en abanico", 300, Projectile(prefabs, "cone", "BulletCone", 0.2f));
-		shotgun.speed = 0.5f; shotgun.damage = 2; shotgun.capacity = 2; shotgun.ammotion = 8;
+		shotgun.speed = 0.1f; shotgun.damage = 2; shotgun.capacity = 2; shotgun.ammotion = 8;
 		for (int i = -1; i <= 1; i++)
 			Make("pellet", shotgun.bullet, 0, i * 0.2f).AddComponent<Rigidbody>();
 		CItemStore granade = Item(store, "item_granade", "Granada", "Explota al segundo y medio", 500, Projectile(prefabs, "granade", "Granade", 0.5f));
@@ -99,6 +99,7 @@ public static class Levels {
 		CVictim cVictim = Character<CVictim>(victim);
 		victim.AddComponent<NavMeshAgent>();
 		cVictim.Life = 1;
+		cVictim.speedMove = 0.5f;
 		cVictim.Flee = true;
 		cVictim.coin = coin;
 		GameObject enemy = Make("enemy", prefabs);
@@ -106,6 +107,7 @@ public static class Levels {
 		CEnemy cEnemy = Character<CEnemy>(enemy);
 		enemy.AddComponent<NavMeshAgent>();
 		cEnemy.Life = 2;
+		cEnemy.speedMove = 0.5f;
 		cEnemy.firstWeapon = pistol;
 		cEnemy.coin = coin;
 
@@ -168,7 +170,9 @@ public static class Levels {
 
 	static T Trigger<T>(string name, float x, float z) where T : Component {
 		GameObject g = Make(name, null, x, z);
-		g.AddComponent<SphereCollider>().isTrigger = true;
+		SphereCollider trigger = g.AddComponent<SphereCollider>();
+		trigger.isTrigger = true;
+		trigger.radius = 1;
 		return g.AddComponent<T>();
 	}
 

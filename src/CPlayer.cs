@@ -220,8 +220,8 @@ public class CPlayer : CharacterMove3D {
 		}else{
 			Debug.Log("No tenia esta arma");
 			weapons.Add(weapon);
-			// A new weapon is appended at the end, so advancing from the previous selection
-			// usually lands on it.
+			// A new weapon is appended at the end; advancing from the one before it selects it.
+			actualWeapon=weapons.Count-2;
 			NextWeapon();
 		}
 

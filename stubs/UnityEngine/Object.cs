@@ -73,7 +73,8 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 		internal List<Component> components = new List<Component>();
-		internal bool activeSelf = true, kept;
+		internal bool kept;
+		public bool activeSelf { get; internal set; } = true;
 
 		public GameObject(string name) {
 			this.name = name;

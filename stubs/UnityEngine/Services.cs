@@ -62,9 +62,10 @@ namespace UnityEngine {
 	public class Light : Behaviour { }
 
 	public class Animator : Behaviour {
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.GetValueOrDefault(name); }
+		// Made on the first SetBool, so that copies of a prefab never share it.
+		Dictionary<string, bool> bools;
+		public void SetBool(string name, bool value) { (bools ??= new Dictionary<string, bool>())[name] = value; }
+		public bool GetBool(string name) { return bools != null && bools.GetValueOrDefault(name); }
 	}
 
 	public class WaitForSeconds {
