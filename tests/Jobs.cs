@@ -44,6 +44,7 @@ public class Jobs {
 	static string Label(string name) { return Find<Text>(name).text; }
 	static int Count(string name) { return Object.FindObjectsOfType<Transform>().Count(t => t.name == name); }
 	static Text ItemLabel(string item, string path) { return GameObject.Find(item).transform.FindChild(path).GetComponent<Text>(); }
+	static bool Confirming(string item) { return GameObject.Find(item).transform.FindChild("confirm_buy").gameObject.activeSelf; }
 	static GameObject Spawn(GameObject prefab, float x, float y, float z) { return (GameObject)Object.Instantiate(prefab, new Vector3(x, y, z), Quaternion.identity); }
 
 	// Shots are timed on the wall clock, so each waits out the weapon's speed first.
@@ -144,7 +145,9 @@ public class Jobs {
 		Do("wait 9");
 		Assert.Equal(1, Count("floatingWeapon"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
-		Do("wait 60");
+		Do("wait 59.8");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
+		Do("wait 0.2");
 		Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
 		Assert.Equal(65, GameObject.FindGameObjectsWithTag("Victim").Length);
 		Assert.Equal(2, Count("floatingWeapon"));
@@ -279,7 +282,10 @@ public class Jobs {
 		Spawn(player.firstWeapon.bullet, 0, 0, 0);
 		Do("wait 0.02");
 		Assert.Equal(2f, player.Life);
+		player.SetDamage(1);
 		player.AddLife(5);
+		Assert.Equal(2f, player.Life);
+		player.AddLife(1);
 		player.AddLife(1);
 		Assert.Equal(3f, player.Life);
 		player.SetDamage(3);
@@ -489,13 +495,13 @@ public class Jobs {
 		Assert.Equal("Dispara en abanico", ItemLabel("item_shotgun", "info/info").text);
 		Assert.Equal("300", ItemLabel("item_shotgun", "info/price").text);
 		Do("item_pistol Click", "item_shotgun Click");
-		Assert.Null(GameObject.Find("item_pistol").transform.FindChild("confirm_buy").gameObject.activeSelf ? "shown" : null);
-		Assert.True(GameObject.Find("item_shotgun").transform.FindChild("confirm_buy").gameObject.activeSelf);
+		Assert.False(Confirming("item_pistol"));
+		Assert.True(Confirming("item_shotgun"));
 		Do("Player AddMoney 299", "item_shotgun ConfirmClick");
 		Assert.Contains("play: no_money", Output());
 		Assert.Equal(299, player.actualMoney);
 		Assert.Equal("item_pistol", player.actualWeaponImage.sprite.name);
-		Assert.False(GameObject.Find("item_shotgun").transform.FindChild("confirm_buy").gameObject.activeSelf);
+		Assert.False(Confirming("item_shotgun"));
 		Do("Player AddMoney 51", "item_shotgun ConfirmClick");
 		Assert.Contains("play: cash_register", Output());
 		Assert.Equal(50, player.actualMoney);
@@ -505,7 +511,7 @@ public class Jobs {
 		Assert.Equal(0, player.actualMoney);
 		Assert.Equal("item_shotgun", player.actualWeaponImage.sprite.name);
 		Do("item_potion Click", "item_potion CancelClick");
-		Assert.False(GameObject.Find("item_potion").transform.FindChild("confirm_buy").gameObject.activeSelf);
+		Assert.False(Confirming("item_potion"));
 		Do("unicorn_seller CloseStore");
 		Assert.Equal(1, Time.timeScale);
 		Assert.NotNull(GameObject.Find("playerCanvas"));
