@@ -94,22 +94,12 @@ public static class Levels {
 		house.Walls_Hide = new[] { Make("wall1", house.gameObject, -1, 0), Make("wall2", house.gameObject, 0, 1) };
 
 		GameObject coin = Make("coin", prefabs);
-		GameObject victim = Make("victim", prefabs);
-		victim.tag = "Victim";
-		CVictim cVictim = Character<CVictim>(victim);
-		victim.AddComponent<NavMeshAgent>();
-		cVictim.Life = 1;
-		cVictim.speedMove = 0.5f;
-		cVictim.Flee = true;
-		cVictim.coin = coin;
-		GameObject enemy = Make("enemy", prefabs);
-		enemy.tag = "Enemy";
-		CEnemy cEnemy = Character<CEnemy>(enemy);
-		enemy.AddComponent<NavMeshAgent>();
-		cEnemy.Life = 2;
-		cEnemy.speedMove = 0.5f;
-		cEnemy.firstWeapon = pistol;
-		cEnemy.coin = coin;
+		CVictim victim = Walker<CVictim>(prefabs, "victim", "Victim", 1);
+		victim.Flee = true;
+		victim.coin = coin;
+		CEnemy enemy = Walker<CEnemy>(prefabs, "enemy", "Enemy", 2);
+		enemy.firstWeapon = pistol;
+		enemy.coin = coin;
 
 		GameObject gm = Make("GM");
 		gm.tag = "GM";
@@ -122,8 +112,8 @@ public static class Levels {
 		cGm.DeathCanvas = deathCanvas;
 		cGm.playerCanvas = playerCanvas;
 		cGm.menuCanvas = menuCanvas;
-		cGm.victimsPrefab = new[] { victim };
-		cGm.enemiesPrefab = new[] { enemy };
+		cGm.victimsPrefab = new[] { victim.gameObject };
+		cGm.enemiesPrefab = new[] { enemy.gameObject };
 		cGm.weaponsFloatingPrefab = new[] { Make("floatingWeapon", prefabs) };
 		cGm.killer = player.transform;
 		cGm.safeLocs = new[] { Make("safe1", null, 8, 8).transform, Make("safe2", null, -8, 6).transform, Make("safe3", null, 4, -9).transform };
@@ -165,6 +155,17 @@ public static class Levels {
 		character.right = Sprites(g.name + "_right");
 		character.down = Sprites(g.name + "_down");
 		character.sprite_die = new Sprite { name = g.name + "_dead" };
+		return character;
+	}
+
+	// A victim or enemy prefab, walking on its agent.
+	static T Walker<T>(GameObject prefabs, string name, string tag, float life) where T : CharacterMove3D {
+		GameObject g = Make(name, prefabs);
+		g.tag = tag;
+		g.AddComponent<NavMeshAgent>();
+		T character = Character<T>(g);
+		character.Life = life;
+		character.speedMove = 0.5f;
 		return character;
 	}
 
