@@ -50,16 +50,16 @@ public class CEnemy : CharacterMove3D {
 			pos2D=new Vector2(nextPosX, nextPosY);
 			
 			//Se mueve a la derecha
-			if(nextPosX>nextPosY && nextPosX>=lastX){
+			if(Mathf.Abs(nextPosX-lastX)>Mathf.Abs(nextPosY-lastY) && nextPosX>=lastX){
 				pos2D=new Vector2(1, 0);
 				//Se mueve a la izquierda
-			}else if(nextPosX>nextPosY  && nextPosX<lastX){
+			}else if(Mathf.Abs(nextPosX-lastX)>Mathf.Abs(nextPosY-lastY) && nextPosX<lastX){
 				pos2D=new Vector2(-1, 0);
 				//Se mueve arriba
-			}else if(nextPosY>nextPosX  && nextPosY>=lastY){
+			}else if(nextPosY>lastY){
 				pos2D=new Vector2(0, 1);
 				//Se mueve abajo
-			}else if(nextPosY>nextPosX  && nextPosY>=lastY){
+			}else if(nextPosY<lastY){
 				pos2D=new Vector2(0, -1);
 			}else{
 				pos2D=new Vector2(0, -1);

@@ -43,7 +43,7 @@ public class CGranade : MonoBehaviour {
 		
 		// Hit range is twice the collider radius, and push falloff is five times it. The thrower
 		// is damaged too when in range.
-		RaycastHit[] hits = Physics.SphereCastAll(transform.position, GetComponent<SphereCollider>().radius * 2f, transform.forward);
+		RaycastHit[] hits = Physics.SphereCastAll(transform.position, GetComponent<SphereCollider>().radius * 2f, transform.forward, 0f);
 		foreach (RaycastHit hit in hits)
 		{
 			if (hit.transform.GetComponent<Rigidbody>() != null) {

@@ -213,6 +213,7 @@ public class CPlayer : CharacterMove3D {
 
 		if(i>=0){
 			actualWeapon=i;
+			actualWeaponImage.sprite=weapons[i].sprite;
 			weapons[i].AddAmmotion(weapon.ammotion);
 
 			Debug.Log("sumando ammotion: "+weapons[i].ammotion);

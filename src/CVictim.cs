@@ -56,22 +56,22 @@ public class CVictim : CharacterMove3D {
 			float nextPosX=navMeshAgent.nextPosition.x;
 			float nextPosY=navMeshAgent.nextPosition.z;
 			
-			Vector2 pos2D=new Vector2(nextPosX, nextPosY);
+			Vector2 pos2D=new Vector2(0, 0);
 			
 			//Se mueve hacia abajo
-			if(nextPosY<lastY && nextPosX<=lastX){
+			if(nextPosY<lastY){
 				pos2D=new Vector2(0, -1);
 				//Se mueve hacia arriba
 			}
-			if(nextPosY>lastY && nextPosX<=lastX){
+			if(nextPosY>lastY){
 				pos2D=new Vector2(0, 1);
 				//Se mueve hacia la derecha
 			}
-			if(nextPosX>lastX && nextPosX>nextPosY){
+			if(nextPosX>lastX && Mathf.Abs(nextPosX-lastX)>Mathf.Abs(nextPosY-lastY)){
 				pos2D=new Vector2(1, 0);
 				//Se mueve hacia la izquierda
 			}
-			if(nextPosX<lastX && nextPosX>nextPosY){
+			if(nextPosX<lastX && Mathf.Abs(nextPosX-lastX)>Mathf.Abs(nextPosY-lastY)){
 				pos2D=new Vector2(-1, 0);
 			}
 			lastX=nextPosX;

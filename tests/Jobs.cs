@@ -260,6 +260,7 @@ public class Jobs {
 		Do("controls PressMove 2", "controls UnpressMove 2");
 		Vector3 from = Player().transform.position;
 		Fire();
+		Spawn(gm.victimsPrefab[0], from.x + 3.06f, 3.98f, 0.5f);
 		Spawn(gm.victimsPrefab[0], from.x + 3.06f, 3.98f, 3);
 		Do("wait 1.6");
 		Assert.Equal("0", Label("victims"));
@@ -301,10 +302,14 @@ public class Jobs {
 		GM gm = Enter();
 		CVictim walker = Spawn(gm.victimsPrefab[0], 5, 0, 5).GetComponent<CVictim>();
 		CVictim fleeing = Spawn(gm.victimsPrefab[0], 1, 0, 0).GetComponent<CVictim>();
+		CVictim sideways = Spawn(gm.victimsPrefab[0], -5, 0, 5).GetComponent<CVictim>();
 		walker.SetNavDestination(new Vector3(5, 0, 6));
+		sideways.SetNavDestination(new Vector3(-4, 0, 5));
 		Do("wait 1.2");
 		Assert.InRange(walker.transform.position.z, 5.4, 5.6);
 		Assert.Equal(5f, walker.transform.position.x);
+		Assert.Equal(new Vector2(0, 1), walker.CharacterForward);
+		Assert.Equal(new Vector2(1, 0), sideways.CharacterForward);
 		Assert.InRange(fleeing.transform.position.x, 1.4, 1.6);
 		fleeing.SetDamage(1);
 		Assert.Equal("1", Label("victims"));
@@ -315,8 +320,11 @@ public class Jobs {
 	public void EnemiesChaseFireTheirOwnWeaponWithinReachAndDropTwoCoins() {
 		GM gm = Enter();
 		CEnemy enemy = Spawn(gm.enemiesPrefab[0], 2, 0, 0).GetComponent<CEnemy>();
+		CEnemy below = Spawn(gm.enemiesPrefab[0], 1, 0, -3).GetComponent<CEnemy>();
 		Do("wait 0.5");
 		Assert.InRange(enemy.transform.position.x, 1.7, 1.8);
+		Assert.Equal(new Vector2(-1, 0), enemy.CharacterForward);
+		Assert.Equal(new Vector2(0, 1), below.CharacterForward);
 		Assert.Null(enemy.transform.FindChild("bullet"));
 		Do("wait 0.6");
 		Assert.NotNull(enemy.transform.FindChild("bullet"));

@@ -64,6 +64,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static int Min(int a, int b) { return Math.Min(a, b); }
+		public static float Abs(float f) { return Math.Abs(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 	}
 

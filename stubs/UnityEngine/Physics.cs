@@ -36,11 +36,11 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		// Every enabled collider that the sphere touches on the ray from origin along direction, nearest first.
-		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) {
+		// Every enabled collider that the sphere touches on the ray from origin along direction, up to maxDistance, nearest first.
+		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance) {
 			Vector3 along = direction.normalized;
 			return Engine.Live<Collider>()
-				.Select(c => (collider: c, distance: Math.Max(0, Vector3.Dot(c.transform.position - origin, along))))
+				.Select(c => (collider: c, distance: Math.Min(maxDistance, Math.Max(0, Vector3.Dot(c.transform.position - origin, along)))))
 				.Where(h => Vector3.Distance(origin + along * h.distance, h.collider.transform.position) <= radius + h.collider.radius)
 				.OrderBy(h => h.distance)
 				.Select(h => new RaycastHit { transform = h.collider.transform, rigidbody = h.collider.GetComponent<Rigidbody>() })
