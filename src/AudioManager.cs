@@ -48,7 +48,7 @@ public class AudioManager : MonoBehaviour {
 	/// disabled or destroyed.
 	/// </summary>
 	public void SetRestoreMusic(float time, Musics music){
-		StartCoroutine(resotre(time, music));
+		StartCoroutine(restore(time, music));
 	}
 
 	public float getTimeTrack(Musics track){
@@ -64,7 +64,7 @@ public class AudioManager : MonoBehaviour {
 		// Musics.None has no clip, so its length is reported as zero.
 		return 0;
 	}
-	IEnumerator resotre(float time, Musics music){
+	IEnumerator restore(float time, Musics music){
 		yield return new WaitForSeconds(time);
 		PlayMusic(music);
 	}

@@ -10,7 +10,7 @@ public class CEnemy : CharacterMove3D {
 	/// <summary>
 	/// Enemies fire only when closer than 1.5 units to the player.
 	/// </summary>
-	static float ATTAK_DISNTACE=1.5f;
+	static float ATTACK_DISTANCE=1.5f;
 	private NavMeshAgent navMeshAgent;
 	private Transform player;
 	private Vector2 pos2D;
@@ -73,7 +73,7 @@ public class CEnemy : CharacterMove3D {
 			Move(pos2D);
 
 			// Enemies stop firing once the player is dead, even while still chasing.
-			if(Vector3.Distance(GetComponent<Transform>().position, player.position)<ATTAK_DISNTACE && !player.GetComponent<CPlayer>().IsPlayerDie()){
+			if(Vector3.Distance(GetComponent<Transform>().position, player.position)<ATTACK_DISTANCE && !player.GetComponent<CPlayer>().IsPlayerDie()){
 
 				Shoot(weapon);
 			}
@@ -86,9 +86,9 @@ public class CEnemy : CharacterMove3D {
 		navMeshAgent.Stop();
 		navMeshAgent.enabled=false;
 
-		GameObject.FindGameObjectWithTag("GM").GetComponent<GM>().EnemieKilled();
+		GameObject.FindGameObjectWithTag("GM").GetComponent<GM>().EnemyKilled();
 		
-		CancelInvoke("UpdateRute");
+		CancelInvoke("UpdateRoute");
 		// Each killed enemy drops two coins at its position.
 		for(int i=0; i<2; i++)
 			Instantiate(coin, transform.position, Quaternion.identity);

@@ -35,11 +35,11 @@ public class CGranade : MonoBehaviour {
 		rb.velocity = myForward;
 
 		// Explodes after 1.7 s whatever it hits.
-		Invoke ("Explote", 1.7f);
+		Invoke ("Explode", 1.7f);
 
 	}
 
-	private void Explote() {
+	private void Explode() {
 		
 		// Hit range is twice the collider radius, and push falloff is five times it. The thrower
 		// is damaged too when in range.

@@ -32,7 +32,7 @@ public class CPlayServices : MonoBehaviour {
 		// authenticate user:
 		if(!Social.localUser.authenticated){
 
-			((GooglePlayGames.PlayGamesPlatform) Social.Active).Authenticate((bool sucess) =>{
+			((GooglePlayGames.PlayGamesPlatform) Social.Active).Authenticate((bool success) =>{
 			}, false);
 			return false;
 		}

@@ -241,8 +241,8 @@ public class CPlayer : CharacterMove3D {
 			
 			});
 	}	
-	public void AddMoney(int ammount){
-		actualMoney+=ammount;
+	public void AddMoney(int amount){
+		actualMoney+=amount;
 
 	}
 	public int GetMoney(){
@@ -259,7 +259,7 @@ public class CPlayer : CharacterMove3D {
 		Debug.Log("mostrando we "+actualWeapon);
 	}
 
-	public void ReloadWepaon(){
-		ReloadWepaon(weapons[actualWeapon]);
+	public void ReloadWeapon(){
+		ReloadWeapon(weapons[actualWeapon]);
 	}
 }

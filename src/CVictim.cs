@@ -6,7 +6,7 @@ public class CVictim : CharacterMove3D {
 
 	public GameObject coin;
 	private GM _gm;
-	static float FEAR_DISNTACE=2f;
+	static float FEAR_DISTANCE=2f;
 	/// <summary>
 	/// Percentage chance from 0 to 100.
 	/// </summary>
@@ -29,16 +29,16 @@ public class CVictim : CharacterMove3D {
 		navMeshAgent.speed=speedMove;
 		// The route is recomputed once per second after 0.1 s, not every frame, to limit path
 		// queries.
-		InvokeRepeating("UpdateRute", 0.1f, 1f);
+		InvokeRepeating("UpdateRoute", 0.1f, 1f);
 	
 	}
 
 	public void SetNavDestination(Vector3 pos){
 		destiny_to_safe=pos;
 	}
-	void UpdateRute(){	
+	void UpdateRoute(){	
 		// Fleeing only happens when Flee is set and the killer is within 2 units.
-		if(Vector3.Distance(transform.position, _gm.GetKillerPos())<FEAR_DISNTACE && Flee){
+		if(Vector3.Distance(transform.position, _gm.GetKillerPos())<FEAR_DISTANCE && Flee){
 			Vector3 direction = (GetComponent<Transform>().position-_gm.killer.position).normalized;
 			float randomAngle=100;
 			// The new target is one unit directly away from the killer, so the victim keeps
@@ -91,7 +91,7 @@ public class CVictim : CharacterMove3D {
 		GameObject.FindGameObjectWithTag("GM").GetComponent<GM>().VictimKilled();
 
 		// Stops the route timer so it no longer drives the disabled agent.
-		CancelInvoke("UpdateRute");
+		CancelInvoke("UpdateRoute");
 		Instantiate(coin, transform.position, Quaternion.identity);
 
 		Debug.Log("He muerto! :'(");

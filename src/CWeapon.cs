@@ -62,7 +62,7 @@ public class CWeapon
 		actualContainer = take;
 	}
 
-	public void AddAmmotion(int ammount) {
-		ammotion += ammount;
+	public void AddAmmotion(int amount) {
+		ammotion += amount;
 	}
 }

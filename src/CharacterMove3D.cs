@@ -67,7 +67,7 @@ public  abstract class CharacterMove3D : MonoBehaviour {
 
 		if(sprites!=null && sprites.Length>0){
 			
-			CancelInvoke("RestaureIdlePosition");
+			CancelInvoke("RestoreIdlePosition");
 
 			CharacterForward=dir;
 
@@ -86,7 +86,7 @@ public  abstract class CharacterMove3D : MonoBehaviour {
 
 			// Returns to the idle frame after one second without movement; every move cancels and
 			// resets this timer.
-			Invoke("RestaureIdlePosition", 1);
+			Invoke("RestoreIdlePosition", 1);
 		}
 	}
 
@@ -94,7 +94,7 @@ public  abstract class CharacterMove3D : MonoBehaviour {
 		return GetComponent<Transform>();
 	}
 
-	void RestaureIdlePosition(){
+	void RestoreIdlePosition(){
 
 		if(CharacterForward.x>0){
 			// index_idle must be a valid index in all four sprite arrays.
@@ -144,7 +144,7 @@ public  abstract class CharacterMove3D : MonoBehaviour {
 	}
 	public virtual void Die(){
 		isDie=true;
-		CancelInvoke("RestaureIdlePosition");
+		CancelInvoke("RestoreIdlePosition");
 		
 		
 		GetSpriteRenderer().sprite=sprite_die;
@@ -164,11 +164,11 @@ public  abstract class CharacterMove3D : MonoBehaviour {
 		
 	}
 	
-	public void ReloadWepaon(CWeapon weapon){
-		StartCoroutine(IReloadWepaon(weapon));
+	public void ReloadWeapon(CWeapon weapon){
+		StartCoroutine(IReloadWeapon(weapon));
 	}
 	
-	IEnumerator IReloadWepaon(CWeapon weapon){
+	IEnumerator IReloadWeapon(CWeapon weapon){
 		
 		reloading=true;
 
@@ -192,7 +192,7 @@ public  abstract class CharacterMove3D : MonoBehaviour {
 			//Cargador vacio, pero con municion
 			if(weapon.actualContainer<=0 && !reloading && weapon.ammotion>0){
 				
-				ReloadWepaon(weapon);
+				ReloadWeapon(weapon);
 				
 			}else if(weapon.actualContainer>0 && !reloading){
 				

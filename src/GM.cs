@@ -171,7 +171,7 @@ public class GM : MonoBehaviour {
 		}
 	}
 
-	public void EnemieKilled() {
+	public void EnemyKilled() {
 		enemyKilledText.text = ""+ ++enemiesKilled;
 		enemiesCount--;
 

@@ -103,7 +103,7 @@ public class TouchJoystick : MonoBehaviour {
 	public void UnpressReload()
 	{
 		// Reload and weapon switch act on release. Pressing only changes the sprite.
-		player.ReloadWepaon ();
+		player.ReloadWeapon ();
 		reloadRenderer.sprite = spriteBtnIdle;
 	}
 

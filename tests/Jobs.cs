@@ -343,7 +343,7 @@ public class Jobs {
 		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 			enemy.SetActive(false);
 		FreshPlayGames();
-		gm.EnemieKilled();
+		gm.EnemyKilled();
 		Assert.Equal("1", Label("enemies"));
 		Assert.Contains("play: music_crazy", Output());
 		Assert.Contains("DISPARA_PRIMERO", Achievements());
@@ -370,9 +370,9 @@ public class Jobs {
 		AchievedAt(gm.VictimKilled, 50, "CAZADOR_NOVEL");
 		AchievedAt(gm.VictimKilled, 100, "MATA_DESPEDIDAS");
 		AchievedAt(gm.VictimKilled, 150, "FRESCO");
-		AchievedAt(gm.EnemieKilled, 5, "MAS_BUENO");
-		AchievedAt(gm.EnemieKilled, 5, "MALOTE");
-		AchievedAt(gm.EnemieKilled, 20, "MALO_MALO");
+		AchievedAt(gm.EnemyKilled, 5, "MAS_BUENO");
+		AchievedAt(gm.EnemyKilled, 5, "MALOTE");
+		AchievedAt(gm.EnemyKilled, 20, "MALO_MALO");
 	}
 
 	[Fact]
