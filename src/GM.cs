@@ -51,11 +51,11 @@ public class GM : MonoBehaviour {
 	private void Start () {
 		menuCanvas.SetActive(false);
 		GetComponent<AudioManager>().PlayMusic(AudioManager.Musics.InGameNormal);
-		// InvokeRepeating takes method names as strings, and StopSparses cancels by the same
+		// InvokeRepeating takes method names as strings, and StopSpawns cancels by the same
 		// names, so a rename must change both. Victims start at 1 s then every 5 s, enemies at 75
 		// s then every 45 s, weapons at 15 s then every 45 s.
-		InvokeRepeating("SparseVictims", 1f, 5f);
-		InvokeRepeating("SparseEnemies", 75f, 45f);
+		InvokeRepeating("SpawnVictims", 1f, 5f);
+		InvokeRepeating("SpawnEnemies", 75f, 45f);
 		InvokeRepeating("SpawnWeapon", 15f, 45f);
 
 		victimsKilledText.text = "0";
@@ -106,7 +106,7 @@ public class GM : MonoBehaviour {
 		return result;
 	}
 
-	void SparseVictims() {
+	void SpawnVictims() {
 		if (victimsCount > MAX_VICTIMS) {return;}
 
 		for(var i = 0; i < spawnNumberOfVictims; i++)
@@ -126,13 +126,13 @@ public class GM : MonoBehaviour {
 
 	}
 
-	public void StopSparses() {
-		CancelInvoke("SparseVictims");
-		CancelInvoke("SparseEnemies");
+	public void StopSpawns() {
+		CancelInvoke("SpawnVictims");
+		CancelInvoke("SpawnEnemies");
 		CancelInvoke("SpawnWeapon");
 	}
 
-	void SparseEnemies() {
+	void SpawnEnemies() {
 		if (enemiesCount > MAX_ENEMIES) {return;}
 		Vector3 safeLocation = safeLocs[Random.Range(0, safeLocs.Length)].position;
 		safeLocation = new Vector3(safeLocation.x, killer.position.y, safeLocation.z);
@@ -194,7 +194,7 @@ public class GM : MonoBehaviour {
 
 	public void PlayerKilled() {
 		GetComponent<AudioManager> ().PlayMusic (AudioManager.Musics.InGameDead);
-		StopSparses ();
+		StopSpawns ();
 
 		// Wall-clock time since Awake, so pauses and ads count toward it.
 		System.TimeSpan timePlay = System.DateTime.Now - timeStartPlay;

@@ -35,7 +35,7 @@ public class Jobs {
 
 	// From the title into the game, the ad closed and the spawn timers stopped.
 	static GM Enter() {
-		Do("key Return", "closead", "GM StopSparses");
+		Do("key Return", "closead", "GM StopSpawns");
 		return Find<GM>("GM");
 	}
 
@@ -337,9 +337,9 @@ public class Jobs {
 	public void KillsAreCountedAndAnEnemyKillInACrowdPlaysTheCrazyMusicForItsLength() {
 		GM gm = Enter();
 		for (int i = 0; i < 6; i++)
-			gm.gameObject.SendMessage("SparseEnemies");
+			gm.gameObject.SendMessage("SpawnEnemies");
 		for (int i = 0; i < 3; i++)
-			gm.gameObject.SendMessage("SparseVictims");
+			gm.gameObject.SendMessage("SpawnVictims");
 		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 			enemy.SetActive(false);
 		FreshPlayGames();
@@ -378,7 +378,7 @@ public class Jobs {
 	[Fact]
 	public void NormalMusicReturnsWhenNoVictimIsLeft() {
 		GM gm = Enter();
-		gm.gameObject.SendMessage("SparseVictims");
+		gm.gameObject.SendMessage("SpawnVictims");
 		Output();
 		gm.GetComponent<AudioManager>().PlayMusic(AudioManager.Musics.InGameDead);
 		for (int i = 0; i < 4; i++)
