@@ -47,8 +47,8 @@ public class CBulletCone : MonoBehaviour {
 		Invoke("DestroyBullet", LIFE_TIME);
 		started = true;
 
-		int cantChild = this.GetComponent<Transform>().childCount;
-		for (int i = 0; i < cantChild; i++) {
+		int childCount = this.GetComponent<Transform>().childCount;
+		for (int i = 0; i < childCount; i++) {
 			// Every child gets the same velocity, opposite to the parent's right after rotation.
 			// Each child needs a Rigidbody.
 			this.GetComponent<Transform>().GetChild(i).GetComponent<Rigidbody>().velocity = -this.GetComponent<Transform>().right * SPEED;

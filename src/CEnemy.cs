@@ -47,8 +47,6 @@ public class CEnemy : CharacterMove3D {
 			
 			// Movement is snapped to one of four directions because sprites exist only for right,
 			// left, up and down.
-			pos2D=new Vector2(nextPosX, nextPosY);
-			
 			//Se mueve a la derecha
 			if(Mathf.Abs(nextPosX-lastX)>Mathf.Abs(nextPosY-lastY) && nextPosX>=lastX){
 				pos2D=new Vector2(1, 0);

@@ -61,8 +61,8 @@ public class CItemStore : MonoBehaviour {
 
 	public void CancelClick() {
 		// Every object tagged StoreItem must have a CItemStore.
-		GameObject[] aux = GameObject.FindGameObjectsWithTag ("StoreItem");
-		foreach (GameObject store_item in aux) {
+		GameObject[] storeItems = GameObject.FindGameObjectsWithTag ("StoreItem");
+		foreach (GameObject store_item in storeItems) {
 			store_item.GetComponent<CItemStore> ().confirmBuyGO.SetActive (false);
 			store_item.GetComponent<CItemStore> ().infoDisplayGO.SetActive (true);
 		}

@@ -40,7 +40,6 @@ public class CVictim : CharacterMove3D {
 		// Fleeing only happens when Flee is set and the killer is within 2 units.
 		if(Vector3.Distance(transform.position, _gm.GetKillerPos())<FEAR_DISTANCE && Flee){
 			Vector3 direction = (GetComponent<Transform>().position-_gm.killer.position).normalized;
-			float randomAngle=100;
 			// The new target is one unit directly away from the killer, so the victim keeps
 			// retreating on each update.
 			destiny_to_safe=transform.position+direction;

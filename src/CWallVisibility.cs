@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 public class CWallVisibility : MonoBehaviour {
 
@@ -39,12 +38,6 @@ public class CWallVisibility : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider coll){
-		Hashtable ht = new Hashtable();
-		ht.Add("x", 0);
-		ht.Add("y",-1);
-		ht.Add("z", 0);
-		ht.Add("oncomplete", "FinishTransaction");
-
 		// The inside flag keeps multiple Player colliders or repeated enters from lowering the
 		// walls twice.
 		if(!inside && coll.tag=="Player"){
@@ -55,12 +48,6 @@ public class CWallVisibility : MonoBehaviour {
 
 	}
 	void OnTriggerExit(Collider coll){
-		Hashtable ht = new Hashtable();
-		ht.Add("x", 0);
-		ht.Add("y",1);
-		ht.Add("z", 0);
-		ht.Add("oncomplete", "FinishTransaction");
-
 		if(inside && coll.tag=="Player"){
 
 			inside=false;

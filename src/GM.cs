@@ -118,7 +118,7 @@ public class GM : MonoBehaviour {
 			positionWillSpawn = new Vector3(killer.position.x + Random.Range(-RadiusSpawnVictims, RadiusSpawnVictims), killer.position.y, killer.position.z + Random.Range(-RadiusSpawnVictims, RadiusSpawnVictims));
 
 
-			GameObject g = (GameObject) Instantiate(victimsPrefab[Random.Range(0, victimsPrefab.Length)], positionWillSpawn, Quaternion.identity);
+			Instantiate(victimsPrefab[Random.Range(0, victimsPrefab.Length)], positionWillSpawn, Quaternion.identity);
 
 			victimsCount++;
 		}
@@ -139,16 +139,14 @@ public class GM : MonoBehaviour {
 		Vector3 positionWillSpawn;
 		positionWillSpawn = new Vector3(killer.position.x + Random.Range(-RadiusSpawnVictims, RadiusSpawnVictims), killer.position.y, killer.position.z + Random.Range(-RadiusSpawnVictims, RadiusSpawnVictims));
 
-		GameObject g = (GameObject) Instantiate(enemiesPrefab[Random.Range(0, enemiesPrefab.Length)], positionWillSpawn, Quaternion.identity);
+		Instantiate(enemiesPrefab[Random.Range(0, enemiesPrefab.Length)], positionWillSpawn, Quaternion.identity);
 
 		enemiesCount++;
 
 	}
 
 	void SpawnWeapon() {
-		var rnd = Random.Range(0, weaponsFloatingPrefab.Length);
-		GameObject g = (GameObject) weaponsFloatingPrefab[rnd];
-		Instantiate(g, spawnWeaponsPositions[Random.Range(0, spawnWeaponsPositions.Length)].position, Quaternion.identity);
+		Instantiate(weaponsFloatingPrefab[Random.Range(0, weaponsFloatingPrefab.Length)], spawnWeaponsPositions[Random.Range(0, spawnWeaponsPositions.Length)].position, Quaternion.identity);
 	}
 
 	public void VictimKilled() {
